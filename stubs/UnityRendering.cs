@@ -37,8 +37,7 @@ namespace UnityEngine {
 	}
 
 	public enum LightmapsMode {
-		NonDirectional,
-		CombinedDirectional
+		NonDirectional
 	}
 
 	public static class LightmapSettings {
@@ -76,8 +75,7 @@ namespace UnityEngine {
 	}
 
 	public enum TextureFormat {
-		RGB24 = 3,
-		RGBA32 = 4
+		RGB24 = 3
 	}
 
 	public class Texture2D : Texture {
@@ -207,8 +205,7 @@ namespace UnityEngine {
 
 namespace UnityEngine.SceneManagement {
 	public enum LoadSceneMode {
-		Single,
-		Additive
+		Single
 	}
 
 	public struct Scene {

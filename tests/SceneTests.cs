@@ -5,6 +5,13 @@ using UnityStandardAssets.ImageEffects;
 using Xunit;
 
 public class StartSceneTests {
+	static void firstLaunch(){
+		PlayerPrefs.SetString("Game_InGameTime", "0");
+		PlayerPrefs.SetInt("isFirstStartGame", 0);
+		PlayerPrefs.SetInt("isFirstStartupOptions", 0);
+		PlayerPrefs.SetInt("currentQualityType", -1);
+	}
+
 	static StartSceneControl launch(){
 		Stage.fresh("StartScene");
 		AndroidJavaObject.calls.Clear();
@@ -15,7 +22,7 @@ public class StartSceneTests {
 
 	[Fact]
 	public void firstLaunchShowsOptionsOnceAndLaterLaunchesLoadHome(){
-		PlayerPrefs.DeleteAll();
+		firstLaunch();
 		Screen.width = 1920;
 		var first = launch();
 		string stamp = PlayerPrefs.GetString("Game_InGameTime", "0");
@@ -40,7 +47,7 @@ public class StartSceneTests {
 	[InlineData(1000, 2, GameData.QualityType.NORMAL)]
 	[InlineData(999, 8, GameData.QualityType.LOW)]
 	public void firstLaunchPicksTheQualityTier(int width, int cores, GameData.QualityType tier){
-		PlayerPrefs.DeleteAll();
+		firstLaunch();
 		Screen.width = width;
 		SystemInfo.processorCount = cores;
 		launch();
