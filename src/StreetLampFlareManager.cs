@@ -15,7 +15,10 @@ public class StreetLampFlareManager : MonoBehaviour
 		// The Player lookup is retried every frame until found. Following starts on the frame
 		// after.
 		if (!pTrans) {
-			pTrans=GameObject.FindGameObjectWithTag("Player").transform;	
+			GameObject playerGo=GameObject.FindGameObjectWithTag("Player");
+			if (playerGo) {
+				pTrans=playerGo.transform;
+			}
 		}else{
 			trans.position=pTrans.position;
 		}

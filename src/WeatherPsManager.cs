@@ -58,7 +58,7 @@ public class WeatherPsManager : MonoBehaviour
 		GameObject psScreenGo = (GameObject)Instantiate (pfScreenGo);
 		psScreen = psScreenGo.GetComponentInChildren<ParticleSystem> ();
 		psScreenEmission = psScreen.emission;
-		psScreenRate = psEmission.rate;
+		psScreenRate = psScreenEmission.rate;
 		psScreenGo.transform.parent = backMirrorGo.transform;
 		psScreenGo.transform.localPosition = Vector3.forward * 0.15f;
 		psScreenGo.transform.localRotation = Quaternion.Euler (Vector3.zero);
