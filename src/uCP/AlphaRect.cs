@@ -46,7 +46,7 @@ namespace uCP {
 		#region Event handlers
 		public virtual void UpdateUI (HSV hsv)
 		{
-			Color color = (Color)hsv;
+			Color color = hsv;
 			float value = 1;
 			switch (Property) {
 			case ColorAxis.Red:
@@ -59,16 +59,16 @@ namespace uCP {
 				value = color.b;
 				break;
 			case ColorAxis.Hue:
-				value = (float)hsv.h;
+				value = hsv.h;
 				break;
 			case ColorAxis.Saturation:
-				value = (float)hsv.s;
+				value = hsv.s;
 				break;
 			case ColorAxis.Value:
-				value = (float)hsv.v;
+				value = hsv.v;
 				break;
 			case ColorAxis.Alpha:
-				value = (float)hsv.a;
+				value = hsv.a;
 				break;
 			default:
 				break;
