@@ -51,13 +51,13 @@ namespace uCP {
 				
 				if (Property == ColorAxis.Hue)
 				{
-					// Hue is typed as 0 to 0x167 (359) and every other axis as 0 to 0xff (255).
+					// Hue is typed as 0 to 359 and every other axis as 0 to 255.
 					// Out-of-range input is clamped. Example: 128 for Red gives 0.502.
-					value /= 0x167;
+					value /= 359;
 				}
 				else
 				{
-					value /= 0xff;
+					value /= 255;
 				}
 				
 				value = Mathf.Clamp01(value);
@@ -108,25 +108,25 @@ namespace uCP {
 			switch (Property) {
 			case ColorAxis.Red:
 				// Reverses endEdit's scaling, rounded to a whole number. Hue 0.25 shows as 90.
-				inputField.text = (((Color)hsv).r * 0xff).ToString("F0");
+				inputField.text = (((Color)hsv).r * 255).ToString("F0");
 				break;
 			case ColorAxis.Green:
-				inputField.text = (((Color)hsv).g * 0xff).ToString("F0");
+				inputField.text = (((Color)hsv).g * 255).ToString("F0");
 				break;
 			case ColorAxis.Blue:
-				inputField.text = (((Color)hsv).b * 0xff).ToString("F0");
+				inputField.text = (((Color)hsv).b * 255).ToString("F0");
 				break;
 			case ColorAxis.Hue:
-				inputField.text = (hsv.h * 0x167).ToString("F0");
+				inputField.text = (hsv.h * 359).ToString("F0");
 				break;
 			case ColorAxis.Saturation:
-				inputField.text = (hsv.s * 0xff).ToString("F0");
+				inputField.text = (hsv.s * 255).ToString("F0");
 				break;
 			case ColorAxis.Value:
-				inputField.text = (hsv.v * 0xff).ToString("F0");
+				inputField.text = (hsv.v * 255).ToString("F0");
 				break;
 			case ColorAxis.Alpha:
-				inputField.text = (hsv.a * 0xff).ToString("F0");
+				inputField.text = (hsv.a * 255).ToString("F0");
 				break;
 			default:
 				break;
